@@ -53,7 +53,7 @@ namespace LORDATIX.GeoFramework
 		/// Zero counts for z and t make PROJ skip those axes.
 		/// </summary>
 		[DllImport(ProjDLL, CallingConvention = CallingConvention.Cdecl)]
-		static extern uint proj_trans_generic(IntPtr P, PJ_Direction direction, ref double x, uint sx, uint nx, ref double y, uint sy, uint ny, double[] z, uint sz, uint nz, double[] t, uint st, uint nt);
+		static extern uint proj_trans_generic(IntPtr P, PJ_Direction direction, ref double x, nuint sx, nuint nx, ref double y, nuint sy, nuint ny, double[] z, nuint sz, nuint nz, double[] t, nuint st, nuint nt);
 
 		#endregion
 

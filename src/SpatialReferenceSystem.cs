@@ -72,9 +72,6 @@ namespace LORDATIX.GeoFramework
 			FriendlyShortName = aFriendlyShortName;
 		}
 
-		/// <summary>
-		/// Copies identity and name but not IsGeographic, which stays false on the copy.
-		/// </summary>
 		public SpatialReferenceSystem(SpatialReferenceSystem aoSRS, eUnit aiUnit)
 		{
 			if (aoSRS == null)
@@ -87,6 +84,7 @@ namespace LORDATIX.GeoFramework
 			WellKnownID = aoSRS.WellKnownID;
 			FriendlyShortName = aoSRS.FriendlyShortName;
 			Unit = aiUnit;
+			IsGeographic = aoSRS.IsGeographic;
 		}
 		#endregion
 
