@@ -387,9 +387,9 @@ namespace LORDATIX.GeoFramework
             // the degree part.
             if (laText.Length == 3)
             {
-               // A negative degree value pulls minutes and seconds away from zero; for example,
-               // "-45 30 0" gives -45.5. "-0 30 0" gives +0.5, because -0 is not less than 0.
-               if (lfResult < 0)
+               // A negative degree value, -0 included, pulls minutes and seconds away from zero;
+               // for example, "-45 30 0" gives -45.5 and "-0 30 0" gives -0.5.
+               if (Double.IsNegative(lfResult))
                {
                   lfResult = lfResult - (Convert.ToDouble(laText[1], CultureInfo.CurrentCulture) / 60) - (Convert.ToDouble(laText[2], CultureInfo.CurrentCulture) / 3600);
                }
@@ -402,6 +402,7 @@ namespace LORDATIX.GeoFramework
          catch
          {
             // If for some reason an exception occurs, ignore it and return NaN.
+            lfResult = Double.NaN;
          }
 
          // Null input, unparsable text or an empty string all end here as NaN, through the catch.

@@ -74,6 +74,11 @@ namespace LORDATIX.GeoFramework
 		/// </summary>
 		private double[] EmptyArray { get; } = Array.Empty<double>();
 
+		/// <summary>
+		/// Instances not yet disposed; they share PROJ's process-wide state.
+		/// </summary>
+		private static int InstanceCount { get; set; }
+
 		#endregion
 
 		#region Instance Life Cycle
@@ -120,6 +125,7 @@ namespace LORDATIX.GeoFramework
 			// Context is never assigned before this call, so it is IntPtr.Zero and the paths and
 			// log level apply to PROJ's default context.
 			proj_context_set_search_paths(Context, 1, ref path);
+			InstanceCount++;
 		}
 
 		#endregion
@@ -158,8 +164,12 @@ namespace LORDATIX.GeoFramework
 						proj_context_destroy(Context);
 						Context = IntPtr.Zero;
 					}
-					// Releases process-wide PROJ state after the context is gone.
-					proj_cleanup();
+					// Releases process-wide PROJ state after the context is gone, once no other
+					// instance uses it.
+					if (--InstanceCount == 0)
+					{
+						proj_cleanup();
+					}
 				}
 
 				disposedValue = true;

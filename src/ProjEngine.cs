@@ -55,12 +55,20 @@ namespace LORDATIX.GeoFramework
 		/// <param name="path">The path which contains files for Proj.</param>
 		public ProjEngine(bool allowProj6, string path)
 		{
-			// Assigns the shared static engine; earlier engines are not disposed here.
+			// Assigns the shared static engine, disposing the engines it replaces.
+			_projCurrent?.Dispose();
+			_proj6?.Dispose();
 			_projCurrent = new ProjCurrent(path);
 			if (allowProj6)
 			{
 				// PROJ 6 reads its data from a "proj6" subfolder of the given path.
 				_proj6 = new Proj6(Path.Combine(path, "proj6"));
+			}
+			else
+			{
+				// Without a PROJ 6 engine, the registered systems go back to the current PROJ.
+				_proj6 = null;
+				Proj6SpatialReferences.Clear();
 			}
 		}
 

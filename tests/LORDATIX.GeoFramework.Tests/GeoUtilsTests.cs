@@ -106,6 +106,8 @@ namespace LORDATIX.GeoFramework.Tests
 			Assert.Equal(-45.5, GeoUtils.DMStoDegrees("-45 30 0"), 9);
 			Assert.Equal(10.51, GeoUtils.DMStoDegrees("10 30 36"), 9);
 			Assert.True(double.IsNaN(GeoUtils.DMStoDegrees("ten 30 36")));
+			Assert.True(double.IsNaN(GeoUtils.DMStoDegrees("10 thirty 36")));
+			Assert.Equal(-0.5, GeoUtils.DMStoDegrees("-0 30 0"), 9);
 		}
 	}
 }

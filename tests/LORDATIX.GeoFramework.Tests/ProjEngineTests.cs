@@ -109,6 +109,12 @@ namespace LORDATIX.GeoFramework.Tests
 				Assert.Equal(eConversionResult.Failed, Projection.ScalarConversion(-93.5, 46.5, Wgs84, aitkin).Result);
 				Assert.Equal(eConversionResult.Success, Projection.ScalarConversion(-93.5, 46.5, Wgs84, benton).Result);
 			}
+
+			// An engine without PROJ 6 sends the registered systems back to the current PROJ.
+			using (new ProjEngine())
+			{
+				Assert.Equal(eConversionResult.Success, Projection.ScalarConversion(-93.5, 46.5, Wgs84, aitkin).Result);
+			}
 		}
 
 		[Fact]
