@@ -1,5 +1,3 @@
-using System.Diagnostics;
-
 namespace LORDATIX.GeoFramework
 {
 	public enum eConversionResult
