@@ -451,7 +451,7 @@ namespace LORDATIX.GeoFramework
          {
             // Any hemisphere other than North, including Undefined, is searched as South. The
             // space in front keeps zone 1 from matching names ending in "11N" or "21N".
-            String lsEnd = " " + aZoneID.ToString(System.Globalization.NumberFormatInfo.InvariantInfo) + (aiHemisphere == eHemisphere.North ? "N" : "S");
+            String lsEnd = " " + aZoneID.ToString(NumberFormatInfo.InvariantInfo) + (aiHemisphere == eHemisphere.North ? "N" : "S");
             // The first row whose name ends with the suffix wins, so table order decides the
             // result if several rows match.
             if (loItem.Item2.EndsWith(lsEnd, StringComparison.Ordinal))
