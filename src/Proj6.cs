@@ -221,8 +221,8 @@ namespace LORDATIX.GeoFramework
 			}
 			if (piTmpTransform != IntPtr.Zero)
 			{
-				IntPtr _projection = proj_normalize_for_visualization(Context, piTmpTransform);
-				TransformCache.Add(lsKey, _projection);
+				IntPtr piTransform = proj_normalize_for_visualization(Context, piTmpTransform);
+				TransformCache.Add(lsKey, piTransform);
 				proj_destroy(piTmpTransform);
 			}
 		}
@@ -246,8 +246,8 @@ namespace LORDATIX.GeoFramework
 			}
 			if (piTmpTransform != IntPtr.Zero)
 			{
-				IntPtr _projection = proj_normalize_for_visualization(Context, piTmpTransform);
-				TransformCache.Add(lsKey, _projection);
+				IntPtr piTransform = proj_normalize_for_visualization(Context, piTmpTransform);
+				TransformCache.Add(lsKey, piTransform);
 				proj_destroy(piTmpTransform);
 			}
 		}

@@ -246,8 +246,8 @@ namespace LORDATIX.GeoFramework
 				//i.e. easting, northing for projected CRS and longitude, latitude for geographic CRS,
 				//whereas the order expected by proj_trans() for CRS with northing, easting
 				//or latitude, longitude axis order is the one officially specified for them by their official authority.
-				IntPtr _projection = proj_normalize_for_visualization(Context, piTmpTransform);
-				TransformCache.Add(lsKey, _projection);
+				IntPtr piTransform = proj_normalize_for_visualization(Context, piTmpTransform);
+				TransformCache.Add(lsKey, piTransform);
 				proj_destroy(piTmpTransform);
 			}
 		}
@@ -276,8 +276,8 @@ namespace LORDATIX.GeoFramework
 				//i.e. easting, northing for projected CRS and longitude, latitude for geographic CRS,
 				//whereas the order expected by proj_trans() for CRS with northing, easting
 				//or latitude, longitude axis order is the one officially specified for them by their official authority.
-				IntPtr _projection = proj_normalize_for_visualization(Context, piTmpTransform);
-				TransformCache.Add(lsKey, _projection);
+				IntPtr piTransform = proj_normalize_for_visualization(Context, piTmpTransform);
+				TransformCache.Add(lsKey, piTransform);
 				proj_destroy(piTmpTransform);
 			}
 		}

@@ -176,17 +176,17 @@ namespace LORDATIX.GeoFramework
 
 		public static bool ConvertArray(SpatialReferenceSystem aoSourceSRS, SpatialReferenceSystem aoTargetSRS, int aStartIndex, double[] afX, double[] afY, int aNumPoints)
 		{
-			bool liTransformed;
+			bool lbTransformed;
 
 			if (Proj6SpatialReferences.Contains(CreateKey(aoSourceSRS)) || Proj6SpatialReferences.Contains(CreateKey(aoTargetSRS)))
 			{
-				liTransformed = _proj6.ConvertArray(aoSourceSRS, aoTargetSRS, aStartIndex, afX, afY, aNumPoints);
+				lbTransformed = _proj6.ConvertArray(aoSourceSRS, aoTargetSRS, aStartIndex, afX, afY, aNumPoints);
 			}
 			else
 			{
-				liTransformed = _projCurrent.ConvertArray(aoSourceSRS, aoTargetSRS, aStartIndex, afX, afY, aNumPoints);
+				lbTransformed = _projCurrent.ConvertArray(aoSourceSRS, aoTargetSRS, aStartIndex, afX, afY, aNumPoints);
 			}
-			return liTransformed;
+			return lbTransformed;
 		}
 
 		#endregion
@@ -195,17 +195,17 @@ namespace LORDATIX.GeoFramework
 
 		public static bool ConvertScalar(SpatialReferenceSystem aoSourceSRS, SpatialReferenceSystem aoTargetSRS, ref double afX, ref double afY)
 		{
-			bool convert;
+			bool lbConverted;
 
 			if (Proj6SpatialReferences.Contains(CreateKey(aoSourceSRS)) || Proj6SpatialReferences.Contains(CreateKey(aoTargetSRS)))
 			{
-				convert = _proj6.ConvertScalar(aoSourceSRS, aoTargetSRS, ref afX, ref afY);
+				lbConverted = _proj6.ConvertScalar(aoSourceSRS, aoTargetSRS, ref afX, ref afY);
 			}
 			else
 			{
-				convert = _projCurrent.ConvertScalar(aoSourceSRS, aoTargetSRS, ref afX, ref afY);
+				lbConverted = _projCurrent.ConvertScalar(aoSourceSRS, aoTargetSRS, ref afX, ref afY);
 			}
-			return convert;
+			return lbConverted;
 		}
 
 		public static ScalarResult ConvertScalar(double afX, double afY, SpatialReferenceSystem aoSourceProjection, SpatialReferenceSystem aoTargetProjection)
