@@ -114,8 +114,7 @@ namespace LORDATIX.GeoFramework
 		{
 			if (_proj6 != null)
 			{
-				string lsKey = $"{authority}:{wkid}";
-				_ = Proj6SpatialReferences.Add(lsKey);
+				_ = Proj6SpatialReferences.Add(CreateKey(authority, wkid));
 			}
 		}
 
