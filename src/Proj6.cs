@@ -92,9 +92,7 @@ namespace LORDATIX.GeoFramework
 		{
 			// The data files are looked for in the folder of this assembly, not the process
 			// working directory.
-			string executionPath = Assembly.GetExecutingAssembly().Location;
-			executionPath = Path.GetDirectoryName(executionPath);
-			InitializePaths(path: executionPath);
+			InitializePaths(path: Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
 		}
 
 		/// <summary>

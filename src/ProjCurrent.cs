@@ -91,9 +91,7 @@ namespace LORDATIX.GeoFramework
 		{
 			// The data files are looked for in the folder of this assembly, not the working
 			// directory.
-			string executionPath = Assembly.GetExecutingAssembly().Location;
-			executionPath = Path.GetDirectoryName(executionPath);
-			InitializePaths(path: executionPath);
+			InitializePaths(path: Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
 			// Logging is silenced by default; SetLogLevel can raise it later.
 			proj_log_level(Context, ProjLogLevel.None);
 		}
