@@ -49,7 +49,7 @@ namespace LORDATIX.GeoFramework
 		static extern IntPtr proj_normalize_for_visualization(IntPtr ctx, IntPtr obj);
 
 		/// <summary>
-		/// Strides are in bytes: 8 is sizeof(double), so x and y are read as contiguous arrays.
+		/// Strides are in bytes, one double apart, so x and y are read as contiguous arrays.
 		/// Zero counts for z and t make PROJ skip those axes.
 		/// </summary>
 		[DllImport(ProjDLL, CallingConvention = CallingConvention.Cdecl)]
@@ -352,7 +352,7 @@ namespace LORDATIX.GeoFramework
 
 					if (transform != IntPtr.Zero)
 					{
-						liTransformed = proj_trans_generic(transform, PJ_Direction.Forward, ref afX[aStartIndex], 8, liNumPoints, ref afY[aStartIndex], 8, liNumPoints, EmptyArray, 0, 0, EmptyArray, 0, 0);
+						liTransformed = proj_trans_generic(transform, PJ_Direction.Forward, ref afX[aStartIndex], sizeof(double), liNumPoints, ref afY[aStartIndex], sizeof(double), liNumPoints, EmptyArray, 0, 0, EmptyArray, 0, 0);
 					}
 				}
 			}
@@ -385,7 +385,7 @@ namespace LORDATIX.GeoFramework
 
 					if (transform != IntPtr.Zero)
 					{
-						liTransformed = proj_trans_generic(transform, PJ_Direction.Forward, ref afX, 8, 1, ref afY, 8, 1, EmptyArray, 0, 0, EmptyArray, 0, 0);
+						liTransformed = proj_trans_generic(transform, PJ_Direction.Forward, ref afX, sizeof(double), 1, ref afY, sizeof(double), 1, EmptyArray, 0, 0, EmptyArray, 0, 0);
 					}
 					// A positive infinity result is treated as failure even when PROJ counted the
 					// point.
